@@ -14,7 +14,7 @@ namespace Simple_SDL
     /// A flip animation in two phases. In the first phase the front image narrows to nothing. In
     /// the second phase the back image grows back to full width.
     /// </summary>
-    class SimpleSDLImage
+    public class SimpleSDLImage
     {
         private SimpleSDL sdl;
         private SDL.SDL_Color shadowcolor;
