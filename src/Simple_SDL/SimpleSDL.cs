@@ -478,10 +478,10 @@ namespace Simple_SDL
 
         public bool OnHover(int mousex, int mousey, SDL.SDL_Rect Rect)
         {
-            // Strict comparisons leave the edge pixels of the rect out of the hover area.
-            if (mousex > Rect.x && mousex < Rect.x + Rect.w)
+            // The first pixel of the rect belongs to it; x + w and y + h lie outside.
+            if (mousex >= Rect.x && mousex < Rect.x + Rect.w)
             {
-                if (mousey > Rect.y && mousey < Rect.y + Rect.h)
+                if (mousey >= Rect.y && mousey < Rect.y + Rect.h)
                 {
                     return true;
                 }
@@ -492,9 +492,8 @@ namespace Simple_SDL
 
         public int GetSizeInPercent(int percent, int Size)
         {
-            // Integer division runs first, so the result is truncated: percent 50 of size 199
-            // gives (199/100)*50 = 50, not 99.
-            return ((Size / 100) * percent);
+            // Multiplying first keeps the precision: percent 50 of size 199 gives 99.
+            return ((Size * percent) / 100);
         }
 
         public int GetSizeInPercent(int percent, bool ScreenWidth)
@@ -502,11 +501,11 @@ namespace Simple_SDL
             int x = 0;
             int y = 0;
             SDL.SDL_GetWindowSize(this.ThisWindow, out x, out y);
-            // Same truncation as above, e.g. width 1366 at 10 percent gives 130.
+            // Multiplied first as above, e.g. width 1366 at 10 percent gives 136.
             if (ScreenWidth) ///Width
-                return ((x / 100) * percent);
+                return ((x * percent) / 100);
             else ///Height
-                return ((y / 100) * percent);
+                return ((y * percent) / 100);
         }
 
         public void GetSizeOfText(IntPtr Font, string text, out int w, out int h)
@@ -535,8 +534,7 @@ namespace Simple_SDL
 
         public void SetMousePause(bool Pause, int TimeInMs)
         {
-            // The Pause argument is ignored; this call always starts a pause.
-            this.MousePause = true;
+            this.MousePause = Pause;
             this.MousePauseTime = TimeInMs;
         }
 
