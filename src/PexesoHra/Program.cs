@@ -72,6 +72,7 @@ namespace PexesoHra
             // field throws here.
             StreamReader reader = new StreamReader(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "/App.dat");
             string str = reader.ReadToEnd();
+            reader.Close();
             string[] savedvalues = str.Split(new Char[] { '$' });
             x = Int32.Parse(savedvalues[0]);
             y = Int32.Parse(savedvalues[1]);

@@ -579,14 +579,14 @@ namespace Simple_SDL
 
         public UInt32 CurrentFPS()
         {
-            // A frame taking 0 ms makes CurrentTick zero and this divides by zero.
-            return (1000 / CurrentTick);
+            // A frame taking 0 ms counts as 1 ms, so this never divides by zero.
+            return (1000 / Math.Max(CurrentTick, 1u));
         }
 
         public UInt32 CurrentAverageFPS()
         {
             this.av++;
-            this.avval += 1000 / this.CurrentTick;
+            this.avval += 1000 / Math.Max(this.CurrentTick, 1u);
             // After 5000 samples the sum is folded into a single average sample. This bounds the
             // unsigned sum and weights older frames as one value.
             if (av > 5000)
@@ -607,10 +607,12 @@ namespace Simple_SDL
         {
 
             // Sleeps for what is left of the 1000/MaxFPS budget, e.g. at 30 FPS a 20 ms frame
-            // sleeps 13 ms. MaxFPS of zero divides by zero.
-            if ((1000 / MaxFPS) > (SDL.SDL_GetTicks() - this.PauseTime))
+            // sleeps 13 ms. MaxFPS of zero divides by zero. The ticks are read once, so the time
+            // checked is the time subtracted.
+            UInt32 Elapsed = SDL.SDL_GetTicks() - this.PauseTime;
+            if ((1000 / MaxFPS) > Elapsed)
             {
-                SDL.SDL_Delay(((UInt32)(1000 / MaxFPS)) - (SDL.SDL_GetTicks() - this.PauseTime));
+                SDL.SDL_Delay(((UInt32)(1000 / MaxFPS)) - Elapsed);
             }
         }
     }

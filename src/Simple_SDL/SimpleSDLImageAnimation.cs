@@ -56,12 +56,14 @@ namespace Simple_SDL
 
         public void StartAnimation()
         {
+            this.DisableAnimation();
             this.reverse = false;
             this.animation = true;
         }
 
         public void StartReverseAnimation()
         {
+            this.DisableAnimation();
             this.reverse = true;
             this.animation = true;
         }

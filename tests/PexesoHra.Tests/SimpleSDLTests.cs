@@ -71,7 +71,7 @@ namespace PexesoHra.Tests
         }
 
         [Fact]
-        public void FlipPlaysTwoPhasesAndDisableAnimationStartsOver()
+        public void FlipPlaysTwoPhasesAndStartsOverOnDisableOrAnyStart()
         {
             SimpleSDLImage image = new SimpleSDLImage(new SimpleSDL());
             image.SetAnimationParameters(30, 150);
@@ -90,6 +90,22 @@ namespace PexesoHra.Tests
             for (int i = 0; i < 9; i++)
                 image.DoAnimation();
             Assert.True(image.isPlaying());
+            image.DoAnimation();
+
+            image.StartReverseAnimation();
+            image.DoAnimation();
+            Assert.True(image.isPlaying());
+        }
+
+        [Fact]
+        public void FpsOfAFrameMeasuredAtZeroMillisecondsCountsItAsOne()
+        {
+            SimpleSDL sdl = new SimpleSDL();
+            do
+                sdl.CalculateTime();
+            while (sdl.TimeFromLastFrame() != 0);
+            Assert.Equal(1000u, sdl.CurrentFPS());
+            Assert.Equal(1000u, sdl.CurrentAverageFPS());
         }
     }
 }
