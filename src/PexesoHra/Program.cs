@@ -14,9 +14,9 @@ namespace PexesoHra
             SimpleSDL sdl = new SimpleSDL();
             string Text = "skuska";
             string Title = "Vyhral si";
-            bool HasDooneTest = false;
+            bool HasWon = false;
             UInt32 ShowTime = 0;
-            int Gtime = 500;
+            int RevealTime = 500;
             int MaxSize = 150;
 
 
@@ -50,7 +50,7 @@ namespace PexesoHra
 
             IntPtr Closebutton = sdl.LoadImage("ProgramRes/quit.png");
             IntPtr Closebuttonhover = sdl.LoadImage("ProgramRes/quithover.png");
-            IntPtr Background2 = sdl.OptimizeImage(sdl.LoadImage("Resources/zadnastrana.png"));
+            IntPtr CardBack = sdl.OptimizeImage(sdl.LoadImage("Resources/zadnastrana.png"));
             IntPtr HoverEffect = sdl.LoadImage("ProgramRes/hovereffect.png");
             IntPtr Good = sdl.LoadImage("ProgramRes/good.png"); 
             IntPtr Window = sdl.LoadImage("ProgramRes/window.png");
@@ -84,7 +84,7 @@ namespace PexesoHra
             Text = savedvalues[9];
             float Time = float.Parse(savedvalues[10]);
             // The reveal time is in seconds, e.g. 1.5 becomes 1500 ms.
-            Gtime = (int)(Time*1000);
+            RevealTime = (int)(Time*1000);
 
            
 
@@ -221,7 +221,7 @@ namespace PexesoHra
                 IntPtr tempTX;
                 // This is time since SDL started, not since the game began.
                 tempTX = SDL_ttf.TTF_RenderUNICODE_Blended(font, "Čas: " + SDL.SDL_GetTicks() / 1000, sdl.Color(255, 0, 0, 0));
-                if(!HasDooneTest)
+                if(!HasWon)
                     sdl.BlitSurface(tempTX, sdl.RectNULL(), sdl.GetThisWindowSurface(), sdl.Rect(10, 10, 0, 0));
                 SDL.SDL_FreeSurface(tempTX);
 
@@ -257,15 +257,15 @@ namespace PexesoHra
                                 // their reverse flip turns the face toward the viewer.
                                 if (lastx == i && lasty == j)
                                 {
-                                    animation[i, j].DrawImage(SimpleSDLImageAnimation.FLIPIMAGE, images[data[i, j]], Background2, ((x1 - MaxSize) / 2) + (i * x1), 80 + (j * y1), MaxSize, MaxSize);
+                                    animation[i, j].DrawImage(SimpleSDLImageAnimation.FLIPIMAGE, images[data[i, j]], CardBack, ((x1 - MaxSize) / 2) + (i * x1), 80 + (j * y1), MaxSize, MaxSize);
                                 }
                                 else if (last2x == i && last2y == j)
                                 {
-                                    animation[i, j].DrawImage(SimpleSDLImageAnimation.FLIPIMAGE, images[data[i, j]], Background2, ((x1 - MaxSize) / 2) + (i * x1), 80 + (j * y1), MaxSize, MaxSize);
+                                    animation[i, j].DrawImage(SimpleSDLImageAnimation.FLIPIMAGE, images[data[i, j]], CardBack, ((x1 - MaxSize) / 2) + (i * x1), 80 + (j * y1), MaxSize, MaxSize);
                                 }
                                 else
                                 {
-                                     animation[i, j].DrawImage(SimpleSDLImageAnimation.FLIPIMAGE, Background2, images[data[i, j]], ((x1 - MaxSize) / 2) + (i * x1), 80 + (j * y1), MaxSize, MaxSize);
+                                     animation[i, j].DrawImage(SimpleSDLImageAnimation.FLIPIMAGE, CardBack, images[data[i, j]], ((x1 - MaxSize) / 2) + (i * x1), 80 + (j * y1), MaxSize, MaxSize);
                                 }
 
                                     if (sdl.OnHover(mx, my, sdl.Rect(((x1 - MaxSize) / 2) + (i * x1), 80 + (j * y1), MaxSize, MaxSize)))
@@ -289,12 +289,12 @@ namespace PexesoHra
                                                 // the whole reveal plus 50 ms, so no third card can
                                                 // be picked.
                                                 if (last2x != -1)
-                                                    sdl.SetMousePause(true, Gtime+50);
+                                                    sdl.SetMousePause(true, RevealTime+50);
                                                 else
                                                     sdl.SetMousePause(true, 200);
 
                                                 if (last2x != -1)
-                                                    Timer.SetTimer(Gtime);
+                                                    Timer.SetTimer(RevealTime);
                                             }
                                         }
 
@@ -339,25 +339,25 @@ namespace PexesoHra
                         Timer.DisableTimer();
                     }
 
-                        int remainig = 0;
+                        int removed = 0;
                         for (int i = 0; i < x; i++)
                         {
                             for (int j = 0; j < y; j++)
                             {
                                 if (data[i, j] == -1)
-                                    remainig++;
+                                    removed++;
                             }
                         }
 
                         // The game is won when every cell is -1, which means all pairs are
                         // removed.
-                        if (remainig >= size)
+                        if (removed >= size)
                         {
 
                             // The finish time is saved once, so the shown time stays fixed.
-                            if (!HasDooneTest)
+                            if (!HasWon)
                                 ShowTime = SDL.SDL_GetTicks() / 1000;
-                            HasDooneTest = true;
+                            HasWon = true;
                             sdl.DrawImage(Window,xa/2 - 400, ya/2 - 300, 800, 600);
                             sdl.DrawImage(Smile, xa / 2 - 32, ya / 2 - 320,64,64);
                             sdl.DrawImage(Star, xa / 2 - 120, ya / 2 - 280, 64, 64);
