@@ -24,9 +24,9 @@ namespace Simple_SDL
         private int MousePauseTime = 0;
         private UInt32 LastTick = 0;
         private UInt32 CurrentTick = 100;
-        private UInt32 PauseTime = 0;
-        private UInt32 av=0;
-        private UInt32 avval=0;
+        private UInt32 FrameStartTick = 0;
+        private UInt32 FpsSamples=0;
+        private UInt32 FpsSum=0;
         /// <summary>
         /// Creates window and saves window as public object
         /// </summary>
@@ -585,22 +585,22 @@ namespace Simple_SDL
 
         public UInt32 CurrentAverageFPS()
         {
-            this.av++;
-            this.avval += 1000 / Math.Max(this.CurrentTick, 1u);
+            this.FpsSamples++;
+            this.FpsSum += 1000 / Math.Max(this.CurrentTick, 1u);
             // After 5000 samples the sum is folded into a single average sample. This bounds the
             // unsigned sum and weights older frames as one value.
-            if (av > 5000)
+            if (FpsSamples > 5000)
             {
-                this.avval /= this.av;
-                this.av = 1;
+                this.FpsSum /= this.FpsSamples;
+                this.FpsSamples = 1;
             }
-            return this.avval / this.av; 
+            return this.FpsSum / this.FpsSamples; 
         }
 
         public void CalcMaximumFrameRate()
         {
             // Marks the start of the frame that SetMaximumFrameRate measures against.
-            this.PauseTime = SDL.SDL_GetTicks();
+            this.FrameStartTick = SDL.SDL_GetTicks();
         }
 
         public void SetMaximumFrameRate(int MaxFPS)
@@ -609,7 +609,7 @@ namespace Simple_SDL
             // Sleeps for what is left of the 1000/MaxFPS budget, e.g. at 30 FPS a 20 ms frame
             // sleeps 13 ms. MaxFPS of zero divides by zero. The ticks are read once, so the time
             // checked is the time subtracted.
-            UInt32 Elapsed = SDL.SDL_GetTicks() - this.PauseTime;
+            UInt32 Elapsed = SDL.SDL_GetTicks() - this.FrameStartTick;
             if ((1000 / MaxFPS) > Elapsed)
             {
                 SDL.SDL_Delay(((UInt32)(1000 / MaxFPS)) - Elapsed);
