@@ -23,7 +23,7 @@ namespace Simple_SDL
         private int shadx = 0;
         private int shady = 0;
         private int anim = 0;
-        private int anb = 0;
+        private int phase = 0;
         private bool animation = false;
         private bool reverse = false;
         private bool shadow = false;
@@ -71,7 +71,7 @@ namespace Simple_SDL
         public void DisableAnimation()
         {
             this.anim = 0;
-            this.anb = 0;
+            this.phase = 0;
             this.animation = false;
             this.reverse = false;
         }
@@ -92,12 +92,12 @@ namespace Simple_SDL
                 this.anim += this.speed;
                 if (this.anim >= this.size)
                 {
-                    if (this.anb == 0)
+                    if (this.phase == 0)
                     {
                         this.anim = 0;
-                        this.anb = 1;
+                        this.phase = 1;
                     }
-                    else if (this.anb == 1)
+                    else if (this.phase == 1)
                     {
                         // Holding anim at size after the end keeps the second image drawn at full
                         // width.
@@ -124,7 +124,7 @@ namespace Simple_SDL
             {
                 // The image stays centred while it narrows. The x shift is half of the lost width.
                 // Width - size + anim only spans 0 to Width when size equals the drawn Width.
-                if (this.anb == 0)
+                if (this.phase == 0)
                     this.sdl.DrawImage(Image1, Positionx + (this.anim / 2), Positiony, Width - this.anim, Height);
                 else
                     this.sdl.DrawImage(Image2, Positionx + (this.size / 2) - (this.anim / 2), Positiony, Width - this.size + this.anim, Height);
@@ -132,7 +132,7 @@ namespace Simple_SDL
             else
             {
                 // Reverse swaps which image shrinks and which grows.
-                if (this.anb == 0)
+                if (this.phase == 0)
                     this.sdl.DrawImage(Image2, Positionx + (this.anim / 2), Positiony, Width - this.anim, Height);
                 else
                     this.sdl.DrawImage(Image1, Positionx + (this.size / 2) - (this.anim / 2), Positiony, Width - this.size + this.anim, Height);
